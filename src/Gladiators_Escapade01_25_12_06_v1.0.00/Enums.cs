@@ -1,0 +1,17 @@
+public enum FadeCancelOptions
+{
+    Source,
+    Target,
+    Current
+}
+
+namespace GladiatorsEscapade
+{        
+    public enum ScreenState
+    {
+        TransitionOn,
+        Active,
+        TransitionOff,
+        Hidden,
+    }    
+}
