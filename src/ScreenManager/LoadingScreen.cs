@@ -102,7 +102,7 @@ namespace GladiatorsEscapade
                 Vector2 textSize = font.MeasureString(message);
                 Vector2 textPosition = new Vector2(400, 300) - textSize / 2;
 
-                Color color = new Color(255, 255, 255, TransitionAlpha);
+                Color color = new Color(255, 255, 255, (int)TransitionAlpha);
 
                 spriteBatch.Begin();
                 spriteBatch.DrawString(font, message, textPosition, color);

@@ -44,6 +44,14 @@ namespace GladiatorsEscapade
             TransitionOffTime = TimeSpan.FromSeconds(0.5);
         }
 
+        /// <summary>
+        /// Loads the scroll sound that a move plays.
+        /// </summary>
+        public override void LoadContent()
+        {
+            MyGame.audioSoundFX.LoadSound("Scroll", "Audio/ScrollEffect");
+        }
+
         #endregion
 
         #region Handle Input
@@ -165,12 +173,12 @@ namespace GladiatorsEscapade
             Vector2 titlePosition = new Vector2(MyGame.SafteyBoundsText.Center.X,
                                                 MyGame.SafteyBoundsText.Y + 60);
             Vector2 titleOrigin = font.MeasureString(menuTitle) / 2;
-            Color titleColor = new Color(255, 215, 0, TransitionAlpha);
+            Color titleColor = new Color(255, 215, 0, (int)TransitionAlpha);
 
             titlePosition.Y -= transitionOffset * 100;
 
             spriteBatch.DrawString(font, menuTitle, titlePosition + Vector2.One,
-                                   new Color(0, 0, 0, TransitionAlpha), 0, titleOrigin, 1f, SpriteEffects.None, 0);
+                                   new Color(0, 0, 0, (int)TransitionAlpha), 0, titleOrigin, 1f, SpriteEffects.None, 0);
             spriteBatch.DrawString(font, menuTitle, titlePosition, titleColor, 0,
                                    titleOrigin, 1f, SpriteEffects.None, 0);
 

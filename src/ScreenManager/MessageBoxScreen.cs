@@ -82,7 +82,7 @@ namespace GladiatorsEscapade
             Vector2 textPosition = new Vector2(400, 300) - textSize / 2;
 
             spriteBatch.Begin();
-            spriteBatch.DrawString(font, message, textPosition, new Color(255, 255, 255, TransitionAlpha));
+            spriteBatch.DrawString(font, message, textPosition, new Color(255, 255, 255, (int)TransitionAlpha));
             spriteBatch.End();
         }
 

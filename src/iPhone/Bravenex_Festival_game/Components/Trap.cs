@@ -45,6 +45,7 @@ private Utilities m_powerUPDelay = new Utilities();
 private Utilities m_powUseDelay = new Utilities();
 
 private Random m_powerUp = new Random();
+private Rumble m_rumble = new Rumble();
 
 #endregion
 
@@ -97,7 +98,8 @@ m_curKey = Keyboard.GetState();
 m_currentPad = GamePad.GetState(p);
 
 FireTrap(theGameTime);
-HurtPlayer(ref thePlayer);
+HurtPlayer(ref thePlayer, p);
+m_rumble.RumblePad(theGameTime, p);
 
 CreatePowerUp(ref thePlayer);
 
@@ -140,7 +142,7 @@ theLevel.changeTile(vectTrap , 'F');
 }
 }
 
-private void HurtPlayer(ref Player thePlayer)
+private void HurtPlayer(ref Player thePlayer, PlayerIndex p)
 {
 
 foreach (Rectangle rect in Levels.rectFireTrap)
@@ -156,6 +158,7 @@ bool shield = (thePlayer.SlotOne != "Shield" && thePlayer.SlotTwo != "Shield");
 if (shield && thePlayer.IsObjectCollision(thePlayer.OBjectRect, rect))
 {
 thePlayer.PlayerHealth -= RUN_DAMAGE;
+m_rumble.SoftRumble(p);
 if (Points.GetCurrentPoints > 0)
 {
 Points.GetCurrentPoints = Math.Max(0, Points.GetCurrentPoints - LOOSE_GOLD);
