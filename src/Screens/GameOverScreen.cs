@@ -7,12 +7,21 @@ namespace GladiatorsEscapade
 {
     /// <Summary>
     /// Shown after a death: the game is over, with the score of the game; goes back to the main menu.
+    /// The screens that show another message the same way derive from it.
     /// </Summary>
     class GameOverScreen : GameScreen
     {
         #region Fields
         ContentManager content;
         Texture2D backGround;
+
+        /// <Summary>
+        /// The background, the title and its colour, and the text under it.
+        /// </Summary>
+        protected string m_backGroundName = "BackGrounds/GameOverBG";
+        protected string m_title = "GAME OVER";
+        protected Color m_titleColor = Color.Red;
+        protected string m_text;
         #endregion
 
         #region Initialise Screen
@@ -33,7 +42,7 @@ namespace GladiatorsEscapade
             if (content == null)
                 content = new ContentManager(ScreenManager.Game.Services, "Content");
 
-            backGround = content.Load<Texture2D>("BackGrounds/GameOverBG");
+            backGround = content.Load<Texture2D>(m_backGroundName);
         }
         #endregion
 
@@ -76,8 +85,8 @@ namespace GladiatorsEscapade
             Color fade = new Color(TransitionAlpha, TransitionAlpha, TransitionAlpha);
             float alpha = TransitionAlpha / 255f;
 
-            string message = "GAME OVER";
-            string score = "Score: " + HighScoreTable.NewHighScore1.ToString();
+            string message = m_title;
+            string score = m_text ?? "Score: " + HighScoreTable.NewHighScore1.ToString();
 
             Vector2 messageCenter = ScreenManager.Font.MeasureString(message) / 2f;
             Vector2 scoreCenter = ScreenManager.HUDSmall.MeasureString(score) / 2f;
@@ -89,10 +98,10 @@ namespace GladiatorsEscapade
             spriteBatch.DrawString(ScreenManager.Font, message, position - messageCenter + Vector2.One,
                 Color.Black * alpha);
             spriteBatch.DrawString(ScreenManager.Font, message, position - messageCenter,
-                Color.Red * alpha);
+                m_titleColor * alpha);
 
             spriteBatch.DrawString(ScreenManager.HUDSmall, score, position - scoreCenter + new Vector2(0, 100),
-                Color.Gold * alpha);
+                (m_text == null ? Color.Gold : Color.White) * alpha);
 
             spriteBatch.Draw(ScreenManager.Accept,
                 new Vector2(MyGame.SafteyBoundsText.X,
