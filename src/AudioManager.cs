@@ -81,11 +81,14 @@ namespace GladiatorsEscapade
         }
 
         /// <summary>
-        /// Lets go of the sounds that have finished.
+        /// Lets go of the sounds that have finished, releasing their voices.
         /// </summary>
         public void Update(GameTime gameTime)
         {
-            m_playing.RemoveAll(instance => instance.State == SoundState.Stopped);
+            foreach (SoundEffectInstance instance in m_playing.FindAll(instance => instance.State == SoundState.Stopped))
+                instance.Dispose();
+
+            m_playing.RemoveAll(instance => instance.IsDisposed);
         }
 
         #endregion

@@ -36,6 +36,7 @@ namespace GladiatorsEscapade
         TrapsAndTreats theTnT;
 
         float timeNowCutScene = 0f;
+        GamePadState theOldPad;
         public static bool isCutScene = false;
         static int cut_SceneIDX = 1;
         bool cutsceneDone = false;
@@ -271,12 +272,10 @@ namespace GladiatorsEscapade
                             {
                                 GamePadState theCurrentPad = GamePad.GetState(
                                     this.ControllingPlayer.Value);
-                                GamePadState theOldPad = GamePad.GetState(
-                                    this.ControllingPlayer.Value);
 
                                 if (theCurrentPad.Buttons.A == ButtonState.Pressed)
                                 {
-                                    if (theOldPad.Buttons.A == ButtonState.Pressed)
+                                    if (theOldPad.Buttons.A == ButtonState.Released)
                                     {
                                         isCutScene = false;
                                         cut_SceneIDX++;
@@ -488,7 +487,7 @@ namespace GladiatorsEscapade
 
                     if (Util.Wait(gameTime, ref timeNowCutScene, 5f) == true)
                     {
-                        Vector2 center = gameFont.MeasureString("PRESS A") / 2f;
+                        Vector2 center = gameFont.MeasureString("PRESS A!") / 2f;
                         spriteBatch.DrawString(gameFont, "PRESS A!",
                             new Vector2(MyGame.SafetyBoundsBG.Center.X, MyGame.SafetyBoundsBG.Center.Y + 200) - center,
                             Color.White, 0, new Vector2(0,0),scale, SpriteEffects.None, 0);

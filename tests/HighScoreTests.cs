@@ -32,9 +32,14 @@ public class HighScoreTests : IDisposable
         return HighScoreTable.Scores.Select(record => record.m_Name + " " + record.m_Score).ToArray();
     }
 
-    [Fact]
-    public void NoFileGivesTheDefaults()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void NoFileOrAnEmptyOneGivesTheDefaults(bool emptyFile)
     {
+        if (emptyFile)
+            HighScoreLogic.f_CreateFile(Guide.EndShowStorageDeviceSelector(Guide.BeginShowStorageDeviceSelector(null, null)));
+
         Assert.Equal(new[] { "XQR 2000", "GLADIATORS 1900", "ESCAPADE 1800", "TORVAN 1700", "KESTRA 1600",
                              "LUMO 1500", "PRAXEN 1400", "ODRIC 1300", "WYNDAL 1200", "XQR 1100" }, Table());
     }

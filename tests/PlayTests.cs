@@ -33,6 +33,7 @@ public class PlayTests : IDisposable
     public void Dispose()
     {
         Levels.m_levelIndex = 1;
+        DifficultyMenuBG.Difficulty = 1;
         Points.Fix = false;
         Points.GetCurrentPoints = 0;
         m_content.Unload();
@@ -233,6 +234,23 @@ public class PlayTests : IDisposable
             rogue.UpDateRogue(ref m_frame, ref player, ref m_points);
         Assert.False(rogue.IsAlive);
         Assert.Equal(1, player.SwordHits);
+    }
+
+    [Fact]
+    public void Rogue_HurtsMoreOnEachHarderDifficulty()
+    {
+        float[] damage = new float[3];
+        for (int difficulty = 1; difficulty <= 3; difficulty++)
+        {
+            DifficultyMenuBG.Difficulty = difficulty;
+            Load(16);
+            Load(16, m_level.GetRoguePosition());   // the player stands where the rogue comes in
+            Player player = NewPlayer();
+            Rogue rogue = Spawn(player);
+            player.TakeHealthRogue(ref rogue);
+            damage[difficulty - 1] = 100 - player.PlayerHealth;
+        }
+        Assert.True(damage[0] > 0 && damage[0] < damage[1] && damage[1] < damage[2], string.Join(", ", damage));
     }
 
     /// <summary>

@@ -167,7 +167,7 @@ namespace GladiatorsEscapade
                 case 2:
                     m_livesCount = 2;
                     ENEMY_DAMAGE = 0.7f;
-                    ROGUE_DAMAGE = 0.1f;
+                    ROGUE_DAMAGE = 1.0f;
                     STEAL_GOLD = 10;
                     SEC_HAND = 0;
                     MIN_HAND = 4;
@@ -175,7 +175,7 @@ namespace GladiatorsEscapade
                 case 3:
                     m_livesCount = 1;
                     ENEMY_DAMAGE = 0.9f;
-                    ROGUE_DAMAGE = 0.12f;
+                    ROGUE_DAMAGE = 1.2f;
                     STEAL_GOLD = 15;
                     SEC_HAND = 0;
                     MIN_HAND = 3;                  
@@ -558,7 +558,7 @@ namespace GladiatorsEscapade
 
                 if (Points.GetCurrentPoints > 0)
                 {
-                    Points.GetCurrentPoints -= STEAL_GOLD;
+                    Points.GetCurrentPoints = Math.Max(0, Points.GetCurrentPoints - STEAL_GOLD);
                 }
 
                 if (m_hurtInstance == null)
@@ -582,7 +582,7 @@ namespace GladiatorsEscapade
 
                 if (Points.GetCurrentPoints > 0)
                 {
-                    Points.GetCurrentPoints -= STEAL_GOLD;
+                    Points.GetCurrentPoints = Math.Max(0, Points.GetCurrentPoints - STEAL_GOLD);
                 }
 
                 if (m_hurtInstance == null)

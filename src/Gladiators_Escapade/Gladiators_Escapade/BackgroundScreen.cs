@@ -154,12 +154,12 @@ namespace GladiatorsEscapade
                     //shadow
                     spriteBatch.DrawString(font, gamerName,
                      gamerNamePosition - new Vector2(0, 20) + Vector2.One,
-                     new Color(new Vector4(Color.Black.ToVector3(), fade)),
+                     new Color(new Vector4(Color.Black.ToVector3(), fade / 255f)),
                                              0, Vector2.Zero, 0.3f, SpriteEffects.None, 0);
                     //font
                     spriteBatch.DrawString(font, gamerName,
                     gamerNamePosition - new Vector2(0, 20),
-                    new Color(new Vector4(Color.Red.ToVector3(), fade)),
+                    new Color(new Vector4(Color.Red.ToVector3(), fade / 255f)),
                                              0, Vector2.Zero, 0.3f, SpriteEffects.None, 0);
                 }
             }

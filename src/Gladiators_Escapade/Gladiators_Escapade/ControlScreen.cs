@@ -94,6 +94,7 @@ namespace GladiatorsEscapade
                 {
                     MyGame.audioMusic.StopAllSounds();
                     LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new GameplayScreen());
+                    break;
                 }
             }
             return true;

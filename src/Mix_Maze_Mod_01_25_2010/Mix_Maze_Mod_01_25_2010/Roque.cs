@@ -145,7 +145,7 @@ namespace GladiatorsEscapade
             {
                 Random Rnd = new Random();
                 Vector2 temp = new Vector2(Rnd.Next(0, 20) * 32, Rnd.Next(0, 10) * 32);
-                if (temp != thePlayer.NextTile || temp == thePlayer.PlayerPosition) 
+                if (temp != thePlayer.NextTile && temp != thePlayer.PlayerPosition) 
                 {
                     if (theLevel.GetTileContents(temp) == '0' ||
                         theLevel.GetTileContents(temp) == tileChar_P ||
@@ -177,7 +177,7 @@ namespace GladiatorsEscapade
                     Points.GetCurrentPoints += theScore * MULTIPLIER;
 
                 }
-                if (this.m_hurtInstance == null)
+                if (this.m_hurtInstance == null || this.m_hurtInstance.State == SoundState.Stopped)
                 {
                     this.m_hurtInstance = this.m_enemyHurt.CreateInstance();
                     this.m_hurtInstance.Play();

@@ -45,17 +45,21 @@ public static PlayerData f_LoadHighScores(StorageDevice device)
    
 StorageContainer container = device.OpenContainer("GE High Scores");
 string filepath   = Path.Combine(container.Path , "HighScores.sav");
-if(File.Exists(filepath))
+if(File.Exists(filepath) && new FileInfo(filepath).Length > 0)
 {
 FileStream stream = File.Open(filepath , FileMode.Open , FileAccess.Read);
-
+try
+{
 XmlSerializer serializer = new XmlSerializer(typeof(PlayerData));
 PlayerData data = (PlayerData)serializer.Deserialize(stream);
 
+return data;
+}
+finally
+{
 stream.Close();
 container.Dispose();
-
-return data;
+}
 }
 else
 {

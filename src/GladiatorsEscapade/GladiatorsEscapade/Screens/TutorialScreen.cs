@@ -32,6 +32,7 @@ namespace GladiatorsEscapade
         private TrapsAndTreats theTnT;
 
         private float timeNowCutScene;
+        private GamePadState last;
         private bool cutsceneDone = false;
         int prevLevel;
         private float timeNowTrans;
@@ -227,17 +228,16 @@ namespace GladiatorsEscapade
                         // Setting up a timer for the cut scene
                         if (Util.Wait(gameTime, ref timeNowCutScene, 5f, false)) // yep true straight away, much easier that way
                         {
-                            GamePadState last = GamePad.GetState((PlayerIndex)ControllingPlayer);
                             GamePadState current = GamePad.GetState((PlayerIndex)ControllingPlayer);
                             
                             // So player can scroll throw modals
-                            if (last.Buttons.A == ButtonState.Pressed && current.Buttons.A != ButtonState.Released)
+                            if (current.Buttons.A == ButtonState.Pressed && last.Buttons.A == ButtonState.Released)
                             {
                                 isCutScene = false;
                                 cut_SceneIDX++;
                             }
 
-                            current = last;
+                            last = current;
                         }
                     }
                 }
@@ -364,7 +364,7 @@ namespace GladiatorsEscapade
                     if (Util.Wait(gameTime, ref timeNowCutScene, 5f, false)) // yep true straight away, much easier that way
                     {
                         //PRESS BUTTON
-                        Vector2 textOrigin = gameFont.MeasureString("PRESS A") / 2;
+                        Vector2 textOrigin = gameFont.MeasureString("PRESS A!") / 2;
                         ScreenManager.SpriteBatch.DrawString(gameFont, "PRESS A!", new Vector2(MyGame.SafetyBoundsBG.Center.X, MyGame.SafetyBoundsBG.Center.Y + 200) - textOrigin, Color.White,
                             0, new Vector2(0,0), scale, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
 

@@ -47,7 +47,7 @@ if(m_IsRumble)
 {
 if(m_RumbleTimer > 0f)
 {
-m_RumbleTimer -=   0.01f;
+m_RumbleTimer -=   (float)theGameTime.ElapsedGameTime.TotalSeconds;
 }
 else if(m_RumbleTimer <= 0f)
 {

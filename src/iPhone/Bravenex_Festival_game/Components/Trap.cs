@@ -323,7 +323,7 @@ Points.GetCurrentPoints += GOLD_BONUS;
 break;
 
 case '?':
-int seed = m_powerUp.Next(1,5);
+int seed = m_powerUp.Next(1,6);
 switch(seed)
 {
 case 1:
@@ -332,7 +332,7 @@ break;
 
 case 2:
 thePlayer.PlayerHealth -= HEALTH_DAMAGE;
-if(m_hurtInstance == null)
+if(m_hurtInstance == null || m_hurtInstance.State == SoundState.Stopped)
 {
 m_hurtInstance = m_playerHurt.CreateInstance();
 m_hurtInstance.Play();
