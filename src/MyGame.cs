@@ -22,7 +22,7 @@ namespace GladiatorsEscapade
         /// <summary>
         /// The title-safe area (80%) of the back buffer: text and button pictures.
         /// </summary>
-        public static Rectangle SafteyBoundsText;
+        public static Rectangle SafetyBoundsText;
 
         /// <summary>
         /// The music and the sound effects.
@@ -46,7 +46,7 @@ namespace GladiatorsEscapade
             graphics.PreferredBackBufferHeight = 600;
 
             SafetyBoundsBG = new Rectangle(40, 30, 720, 540);
-            SafteyBoundsText = new Rectangle(80, 60, 640, 480);
+            SafetyBoundsText = new Rectangle(80, 60, 640, 480);
 
             audioMusic = new AudioManager(Services);
             audioSoundFX = new AudioManager(Services);

@@ -224,7 +224,7 @@ public class PlayTests : IDisposable
         Rogue rogue = Spawn(player);
         for (int i = 0; i < 3; i++)
             rogue.UpDateRogue(ref m_frame, ref player, ref m_points);
-        Assert.True(player.IsObjectCollision(rogue.OBjectRect, player.OBjectRect));
+        Assert.True(player.IsObjectCollision(rogue.ObjectRect, player.ObjectRect));
         Assert.True(rogue.IsAlive);
         Assert.Equal(2, player.SwordHits);
 

@@ -229,7 +229,7 @@ namespace GladiatorsEscapade
 
                 theEnemy.Position = BoundEnemy(theEnemy.Position);
 
-                EnemyMovment();
+                EnemyMovement();
 
                 CheckCollision();
                 ChangeDirection();
@@ -245,7 +245,7 @@ namespace GladiatorsEscapade
                 GetEnemyPosition = theEnemy.Position;
 
                 //Traps
-                theEnemy.Position = theTnT.TrapEnemy(ref m_enemyPos, OBjectRect, ref m_isTrapped);
+                theEnemy.Position = theTnT.TrapEnemy(ref m_enemyPos, ObjectRect, ref m_isTrapped);
 
                 if (m_isTrapped)
                 {
@@ -272,7 +272,7 @@ namespace GladiatorsEscapade
         /// <summary>
         /// One pixel on in the way the enemy faces, unless it is stopped.
         /// </summary>
-        void EnemyMovment()
+        void EnemyMovement()
         {
             if (!IsCollision && m_isAble)
             {
@@ -337,11 +337,11 @@ namespace GladiatorsEscapade
         /// </summary>
         protected void CheckCollision()
         {
-            IsCollision = !FIELD.Contains(OBjectRect);
+            IsCollision = !FIELD.Contains(ObjectRect);
 
             foreach (Rectangle rect in Levels.rectCollision)
             {
-                if (rect.Intersects(OBjectRect))
+                if (rect.Intersects(ObjectRect))
                 {
                     IsCollision = true;
                 }
@@ -405,7 +405,7 @@ namespace GladiatorsEscapade
         protected virtual void HasDied(ref Player thePlayer, ref Points thePoints)
         {
             if ((thePlayer.SlotOne == "Sword" || thePlayer.SlotTwo == "Sword") &&
-                IsObjectCollision(OBjectRect, thePlayer.OBjectRect) && IsAlive)
+                IsObjectCollision(ObjectRect, thePlayer.ObjectRect) && IsAlive)
             {
                 IsAlive = false;
                 if (thePlayer.SwordHits > 0)

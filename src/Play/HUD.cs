@@ -109,12 +109,12 @@ namespace GladiatorsEscapade
             m_thePlayersHealth = thePlayer.PlayerHealth;
         }
 
-        private void GetPlayetSlot1(ref Player thePlayer)
+        private void GetPlayerSlot1(ref Player thePlayer)
         {
             m_thePlayersSlot1 = thePlayer.SlotOne;
         }
 
-        private void GetPlayetSlot2(ref Player thePlayer)
+        private void GetPlayerSlot2(ref Player thePlayer)
         {
             m_thePlayersSlot2 = thePlayer.SlotTwo;
         }
@@ -162,8 +162,8 @@ namespace GladiatorsEscapade
             GetPlayerLives(ref thePlayer);
             GetPlayersHealth(ref thePlayer);
             GetPlayersRockCount(ref thePlayer);
-            GetPlayetSlot1(ref thePlayer);
-            GetPlayetSlot2(ref thePlayer);
+            GetPlayerSlot1(ref thePlayer);
+            GetPlayerSlot2(ref thePlayer);
             GetSlot(ref thePlayer);
             #endregion
         }

@@ -36,7 +36,7 @@ namespace GladiatorsEscapade
         const int COLUMNS = 20;
         const int ROWS = 10;
 
-        // the tiles an enemy may walk on (Rogue.PathFifnder's list)
+        // the tiles an enemy may walk on (Rogue.PathFinder's list)
         const string WALKABLE = "0BVbp+?TMuUoOESFf";
         const string FIRE = "FSf";
         const string ENEMY_STARTS = "bBV";

@@ -45,7 +45,7 @@ namespace GladiatorsEscapade
         /// <summary>
         /// The tile-sized rectangle the object covers, in play-field pixels.
         /// </summary>
-        public Rectangle OBjectRect
+        public Rectangle ObjectRect
         {
             get { return m_objectRect; }
         }

@@ -259,7 +259,7 @@ namespace GladiatorsEscapade
                 }
 
                 //controls
-                PlayerMovment(m_currentKey, m_previousKey, m_currentPad, ref thePoints);
+                PlayerMovement(m_currentKey, m_previousKey, m_currentPad, ref thePoints);
 
                 ToolCreation(m_currentKey, m_previousKey, m_currentPad, m_previousPad, ref m_rockCount);
 
@@ -329,7 +329,7 @@ namespace GladiatorsEscapade
             thePoints.SecondsHand = SEC_HAND;
         }
 
-        private void PlayerMovment(KeyboardState currentKey, KeyboardState PreviousKey, GamePadState curGamePad, ref Points thePoints)
+        private void PlayerMovement(KeyboardState currentKey, KeyboardState PreviousKey, GamePadState curGamePad, ref Points thePoints)
         {
             // set up input booleans
             bool left = (currentKey.IsKeyDown(Keys.Left) || curGamePad.DPad.Left == ButtonState.Pressed || curGamePad.IsButtonDown(Buttons.LeftThumbstickLeft) || currentKey.IsKeyDown(Keys.A));
@@ -552,7 +552,7 @@ namespace GladiatorsEscapade
         public void TakeHealth(ref Enemy theEnemy)
         {
 
-            if (IsObjectCollision(OBjectRect, theEnemy.OBjectRect) && SlotOne != "Shield" && SlotTwo != "Shield" && m_livesCount > 0)
+            if (IsObjectCollision(ObjectRect, theEnemy.ObjectRect) && SlotOne != "Shield" && SlotTwo != "Shield" && m_livesCount > 0)
             {
                 m_playerHealth -= ENEMY_DAMAGE;
 
@@ -576,7 +576,7 @@ namespace GladiatorsEscapade
         public void TakeHealthRogue(ref Rogue theRogue)
         {
 
-            if (IsObjectCollision(OBjectRect, theRogue.OBjectRect) && SlotOne != "Shield" && SlotTwo != "Shield" && m_livesCount > 0)
+            if (IsObjectCollision(ObjectRect, theRogue.ObjectRect) && SlotOne != "Shield" && SlotTwo != "Shield" && m_livesCount > 0)
             {
                 m_playerHealth -= ROGUE_DAMAGE;
 
@@ -627,7 +627,7 @@ namespace GladiatorsEscapade
 
             foreach (Rectangle rTemp in Levels.rectCollision)
             {
-                if (rTemp.Intersects(OBjectRect))
+                if (rTemp.Intersects(ObjectRect))
                 {
                     IsCollision = true;
                 }
@@ -635,7 +635,7 @@ namespace GladiatorsEscapade
 
             foreach (Rectangle rTemp in Levels.rectHoles)
             {
-                if (rTemp.Intersects(OBjectRect))
+                if (rTemp.Intersects(ObjectRect))
                 {
                     IsCollision = true;
                 }

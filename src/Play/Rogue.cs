@@ -80,11 +80,11 @@ namespace GladiatorsEscapade
 
                 theLevel.GetTileContents(m_nextTile);
 
-                this.RogueMovment(theGameTime);
+                this.RogueMovement(theGameTime);
 
                 this.CheckCollision();
                 this.ChangeDirection();
-                this.PathFifnder(theGameTime);
+                this.PathFinder(theGameTime);
 
                 this.LivesCount = RemoveLife(ref this.m_livesCount);
 
@@ -104,7 +104,7 @@ namespace GladiatorsEscapade
                 CurrentPosition = GetEnemyPosition = theRogue.Position;
 
                 //Traps
-                theRogue.Position = theTnT.TrapEnemy(ref this.m_enemyPos, this.OBjectRect, ref this.m_isTrapped);
+                theRogue.Position = theTnT.TrapEnemy(ref this.m_enemyPos, this.ObjectRect, ref this.m_isTrapped);
 
                 if (this.m_isTrapped == true)
                 {
@@ -164,9 +164,9 @@ namespace GladiatorsEscapade
         }
         protected override void HasDied(ref Player thePlayer, ref Points thePoints)
         {
-            if (thePlayer.SlotOne == "Sword" && IsObjectCollision(this.OBjectRect, thePlayer.OBjectRect) &&
+            if (thePlayer.SlotOne == "Sword" && IsObjectCollision(this.ObjectRect, thePlayer.ObjectRect) &&
                 this.IsAlive == true && this.m_isTrapped == true ||
-                thePlayer.SlotTwo == "Sword" && IsObjectCollision(this.OBjectRect, thePlayer.OBjectRect) &&
+                thePlayer.SlotTwo == "Sword" && IsObjectCollision(this.ObjectRect, thePlayer.ObjectRect) &&
                 this.IsAlive == true && this.m_isTrapped == true)
             {
                 this.IsAlive = false;
@@ -189,7 +189,7 @@ namespace GladiatorsEscapade
             }
         }
 
-        protected void RogueMovment(GameTime theGameTime)
+        protected void RogueMovement(GameTime theGameTime)
         {
 
             if (this.IsCollision == false && this.m_isAble == true && this.m_isScanAble == false)
@@ -287,7 +287,7 @@ namespace GladiatorsEscapade
             }
         }
 
-        void PathFifnder(GameTime theGameTime)
+        void PathFinder(GameTime theGameTime)
         {
 
             if (this.m_isScanAble == false && this.IsAble == true)

@@ -23,7 +23,7 @@ private const float HEALTH_DAMAGE = 25f;
 
 private float RUN_DAMAGE;
 
-private int LOOSE_GOLD;
+private int LOSE_GOLD;
 
 private bool m_isChestOpen;
 
@@ -58,17 +58,17 @@ switch(difficulty)
 {
 case 1:
 RUN_DAMAGE = 0.3f;
-LOOSE_GOLD = 2;
+LOSE_GOLD = 2;
 break;
 
 case 2:
 RUN_DAMAGE = 0.4f;
-LOOSE_GOLD = 3;
+LOSE_GOLD = 3;
 break;
 
 case 3:
 RUN_DAMAGE = 0.5f;
-LOOSE_GOLD = 4;
+LOSE_GOLD = 4;
 break;
 }
 }
@@ -153,15 +153,15 @@ if (thePlayer.IsAlive)
 
 if (theLevel.GetTileContents(vectTrap) == 'F' || theLevel.GetTileContents(vectTrap) == 'f')
 {
-bool shield = (thePlayer.SlotOne != "Shield" && thePlayer.SlotTwo != "Shield");
+bool unshielded = (thePlayer.SlotOne != "Shield" && thePlayer.SlotTwo != "Shield");
 
-if (shield && thePlayer.IsObjectCollision(thePlayer.OBjectRect, rect))
+if (unshielded && thePlayer.IsObjectCollision(thePlayer.ObjectRect, rect))
 {
 thePlayer.PlayerHealth -= RUN_DAMAGE;
 m_rumble.SoftRumble(p);
 if (Points.GetCurrentPoints > 0)
 {
-Points.GetCurrentPoints = Math.Max(0, Points.GetCurrentPoints - LOOSE_GOLD);
+Points.GetCurrentPoints = Math.Max(0, Points.GetCurrentPoints - LOSE_GOLD);
 }
 }
 }

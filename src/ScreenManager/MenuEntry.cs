@@ -76,11 +76,11 @@ double time             = gameTime.TotalGameTime.TotalSeconds;
 color = new Color(color.R, color.G, color.B, screen.TransitionAlpha);
 
 // Draw text, centered on the middle of each line.
-ScreenManager spriteManager     = screen.ScreenManager;
-SpriteBatch spriteBatch         = spriteManager.SpriteBatch;
-SpriteFont font                 = spriteManager.Font;
+ScreenManager screenManager     = screen.ScreenManager;
+SpriteBatch spriteBatch         = screenManager.SpriteBatch;
+SpriteFont font                 = screenManager.Font;
 
-Vector2 origin                  = spriteManager.Font.MeasureString(text)/2 * 0.8f;
+Vector2 origin                  = screenManager.Font.MeasureString(text)/2 * 0.8f;
              Vector2 origin2 = new Vector2(0, font.LineSpacing/2 * 0.8f);
              float scale                     = 0.8f;
              spriteBatch.DrawString(font, text, position - origin + Vector2.One,

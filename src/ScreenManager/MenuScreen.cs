@@ -148,8 +148,8 @@ namespace GladiatorsEscapade
             // The entries slide in from the right as the screen comes on.
             float transitionOffset = (float)Math.Pow(TransitionPosition, 2);
 
-            Vector2 position = new Vector2(MyGame.SafteyBoundsText.Center.X,
-                                           MyGame.SafteyBoundsText.Y + 150);
+            Vector2 position = new Vector2(MyGame.SafetyBoundsText.Center.X,
+                                           MyGame.SafetyBoundsText.Y + 150);
 
             spriteBatch.Begin();
 
@@ -170,8 +170,8 @@ namespace GladiatorsEscapade
             }
 
             // The title, centred above the entries, slides up as the screen goes.
-            Vector2 titlePosition = new Vector2(MyGame.SafteyBoundsText.Center.X,
-                                                MyGame.SafteyBoundsText.Y + 60);
+            Vector2 titlePosition = new Vector2(MyGame.SafetyBoundsText.Center.X,
+                                                MyGame.SafetyBoundsText.Y + 60);
             Vector2 titleOrigin = font.MeasureString(menuTitle) / 2;
             Color titleColor = new Color(255, 215, 0, (int)TransitionAlpha);
 

@@ -133,9 +133,9 @@ namespace GladiatorsEscapade
 
             // Logos on the bottom - Accept/A == Enter, Back/B = Back
             spriteBatch.Begin();
-            spriteBatch.Draw(ScreenManager.Accept, new Vector2(MyGame.SafteyBoundsText.X, MyGame.SafteyBoundsText.Y + MyGame.SafteyBoundsText.Height - ScreenManager.Accept.Height), new Color(fade, fade, fade));
-            spriteBatch.Draw(ScreenManager.Back, new Vector2(MyGame.SafteyBoundsText.X + MyGame.SafteyBoundsText.Width - ScreenManager.Back.Width, 
-                                                                                           MyGame.SafteyBoundsText.Y + MyGame.SafteyBoundsText.Height - ScreenManager.Back.Height), new Color(fade, fade, fade));
+            spriteBatch.Draw(ScreenManager.Accept, new Vector2(MyGame.SafetyBoundsText.X, MyGame.SafetyBoundsText.Y + MyGame.SafetyBoundsText.Height - ScreenManager.Accept.Height), new Color(fade, fade, fade));
+            spriteBatch.Draw(ScreenManager.Back, new Vector2(MyGame.SafetyBoundsText.X + MyGame.SafetyBoundsText.Width - ScreenManager.Back.Width, 
+                                                                                           MyGame.SafetyBoundsText.Y + MyGame.SafetyBoundsText.Height - ScreenManager.Back.Height), new Color(fade, fade, fade));
             spriteBatch.End();
 
             spriteBatch.Begin();

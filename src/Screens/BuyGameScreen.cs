@@ -59,8 +59,8 @@ namespace GladiatorsEscapade
 
             spriteBatch.Begin();
             spriteBatch.Draw(ScreenManager.Back,
-                new Vector2(MyGame.SafteyBoundsText.X + MyGame.SafteyBoundsText.Width - ScreenManager.Back.Width,
-                    MyGame.SafteyBoundsText.Y + MyGame.SafteyBoundsText.Height - ScreenManager.Back.Height),
+                new Vector2(MyGame.SafetyBoundsText.X + MyGame.SafetyBoundsText.Width - ScreenManager.Back.Width,
+                    MyGame.SafetyBoundsText.Y + MyGame.SafetyBoundsText.Height - ScreenManager.Back.Height),
                 new Color(TransitionAlpha, TransitionAlpha, TransitionAlpha));
             spriteBatch.End();
         }

@@ -114,7 +114,7 @@ namespace GladiatorsEscapade
             
             spriteBatch.Draw(backGround, new Rectangle(0,0,800,600), new Color(TransitionAlpha, TransitionAlpha, TransitionAlpha));
 
-            spriteBatch.Draw(ScreenManager.Accept, new Vector2(MyGame.SafteyBoundsText.X, MyGame.SafteyBoundsText.Y + MyGame.SafteyBoundsText.Height - ScreenManager.Accept.Height), new Color(TransitionAlpha, TransitionAlpha, TransitionAlpha));
+            spriteBatch.Draw(ScreenManager.Accept, new Vector2(MyGame.SafetyBoundsText.X, MyGame.SafetyBoundsText.Y + MyGame.SafetyBoundsText.Height - ScreenManager.Accept.Height), new Color(TransitionAlpha, TransitionAlpha, TransitionAlpha));
                 
             spriteBatch.End();
 

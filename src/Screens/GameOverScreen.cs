@@ -90,7 +90,7 @@ namespace GladiatorsEscapade
 
             Vector2 messageCenter = ScreenManager.Font.MeasureString(message) / 2f;
             Vector2 scoreCenter = ScreenManager.HUDSmall.MeasureString(score) / 2f;
-            Vector2 position = new Vector2(MyGame.SafteyBoundsText.Center.X, MyGame.SafteyBoundsText.Y + 150);
+            Vector2 position = new Vector2(MyGame.SafetyBoundsText.Center.X, MyGame.SafetyBoundsText.Y + 150);
 
             spriteBatch.Begin();
             spriteBatch.Draw(backGround, new Rectangle(0, 0, 800, 600), fade);
@@ -104,8 +104,8 @@ namespace GladiatorsEscapade
                 (m_text == null ? Color.Gold : Color.White) * alpha);
 
             spriteBatch.Draw(ScreenManager.Accept,
-                new Vector2(MyGame.SafteyBoundsText.X,
-                    MyGame.SafteyBoundsText.Y + MyGame.SafteyBoundsText.Height - ScreenManager.Accept.Height),
+                new Vector2(MyGame.SafetyBoundsText.X,
+                    MyGame.SafetyBoundsText.Y + MyGame.SafetyBoundsText.Height - ScreenManager.Accept.Height),
                 fade);
             spriteBatch.End();
         }

@@ -96,7 +96,7 @@ namespace GladiatorsEscapade
 
             string title = Resources.HighScores;
             Vector2 titleCenter = ScreenManager.Font.MeasureString(title) / 2f;
-            Vector2 titlePosition = new Vector2(MyGame.SafteyBoundsText.Center.X, MyGame.SafteyBoundsText.Y + 30);
+            Vector2 titlePosition = new Vector2(MyGame.SafetyBoundsText.Center.X, MyGame.SafetyBoundsText.Y + 30);
 
             spriteBatch.Begin();
             spriteBatch.Draw(backGround, new Rectangle(0, 0, 800, 600), fade);
@@ -114,9 +114,9 @@ namespace GladiatorsEscapade
                 string name = (place + 1).ToString() + ". " + m_scores[place].m_Name;
                 string score = m_scores[place].m_Score.ToString() + (isNew ? " <" : "");
 
-                Vector2 namePosition = new Vector2(MyGame.SafteyBoundsText.X + 120,
-                    MyGame.SafteyBoundsText.Y + 90 + place * 30);
-                Vector2 scorePosition = new Vector2(MyGame.SafteyBoundsText.Right - 120
+                Vector2 namePosition = new Vector2(MyGame.SafetyBoundsText.X + 120,
+                    MyGame.SafetyBoundsText.Y + 90 + place * 30);
+                Vector2 scorePosition = new Vector2(MyGame.SafetyBoundsText.Right - 120
                     - ScreenManager.HUDSmall.MeasureString(m_scores[place].m_Score.ToString()).X, namePosition.Y);
 
                 spriteBatch.DrawString(ScreenManager.HUDSmall, name, namePosition + Vector2.One, Color.Black * alpha);
@@ -127,8 +127,8 @@ namespace GladiatorsEscapade
 
             // Logo on the bottom - Back/B = back
             spriteBatch.Draw(ScreenManager.Back,
-                new Vector2(MyGame.SafteyBoundsText.X + MyGame.SafteyBoundsText.Width - ScreenManager.Back.Width,
-                    MyGame.SafteyBoundsText.Y + MyGame.SafteyBoundsText.Height - ScreenManager.Back.Height),
+                new Vector2(MyGame.SafetyBoundsText.X + MyGame.SafetyBoundsText.Width - ScreenManager.Back.Width,
+                    MyGame.SafetyBoundsText.Y + MyGame.SafetyBoundsText.Height - ScreenManager.Back.Height),
                 fade);
             spriteBatch.End();
         }

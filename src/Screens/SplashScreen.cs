@@ -87,8 +87,8 @@ namespace GladiatorsEscapade
             float scale = 1 + pulsate * 0.05f;
 
             Vector2 center = font.MeasureString("PRESS START") / 2f;
-            Vector2 position = new Vector2(MyGame.SafteyBoundsText.Center.X,
-                MyGame.SafteyBoundsText.Bottom - font.LineSpacing);
+            Vector2 position = new Vector2(MyGame.SafetyBoundsText.Center.X,
+                MyGame.SafetyBoundsText.Bottom - font.LineSpacing);
             Color color = new Color(TransitionAlpha, TransitionAlpha, TransitionAlpha);
 
             spriteBatch.Begin();

@@ -378,35 +378,35 @@ namespace GladiatorsEscapade
                     {
                         case 1:
 
-                            ScreenManager.SpriteBatch.Draw(tutorial[0], new Rectangle(MyGame.SafteyBoundsText.X - 20, MyGame.SafteyBoundsText.Y + 250, 144, 127), new Rectangle(0, 0, 144, 127), Color.White);
-                            ScreenManager.SpriteBatch.Draw(tutorial[0], new Rectangle(MyGame.SafteyBoundsText.X + 124, MyGame.SafteyBoundsText.Y + 250, 144, 127), new Rectangle(144, 0, 144, 127), Color.White);
-                            ScreenManager.SpriteBatch.Draw(tutorial[0], new Rectangle(MyGame.SafteyBoundsText.X + 268, MyGame.SafteyBoundsText.Y + 250, 144, 127), new Rectangle(288, 0, 144, 127), Color.White);
-                            ScreenManager.SpriteBatch.Draw(tutorial[0], new Rectangle(MyGame.SafteyBoundsText.X + 412, MyGame.SafteyBoundsText.Y + 250, 144, 127), new Rectangle(432, 0, 144, 127), Color.White);
+                            ScreenManager.SpriteBatch.Draw(tutorial[0], new Rectangle(MyGame.SafetyBoundsText.X - 20, MyGame.SafetyBoundsText.Y + 250, 144, 127), new Rectangle(0, 0, 144, 127), Color.White);
+                            ScreenManager.SpriteBatch.Draw(tutorial[0], new Rectangle(MyGame.SafetyBoundsText.X + 124, MyGame.SafetyBoundsText.Y + 250, 144, 127), new Rectangle(144, 0, 144, 127), Color.White);
+                            ScreenManager.SpriteBatch.Draw(tutorial[0], new Rectangle(MyGame.SafetyBoundsText.X + 268, MyGame.SafetyBoundsText.Y + 250, 144, 127), new Rectangle(288, 0, 144, 127), Color.White);
+                            ScreenManager.SpriteBatch.Draw(tutorial[0], new Rectangle(MyGame.SafetyBoundsText.X + 412, MyGame.SafetyBoundsText.Y + 250, 144, 127), new Rectangle(432, 0, 144, 127), Color.White);
                             break;
                         case 2:
-                            ScreenManager.SpriteBatch.Draw(tutorial[1], new Rectangle(MyGame.SafteyBoundsText.X + 30, MyGame.SafteyBoundsText.Y + 220, 144, 127), new Rectangle(0, 0, 144, 127), Color.White);
-                            ScreenManager.SpriteBatch.Draw(tutorial[1], new Rectangle(MyGame.SafteyBoundsText.X + 184, MyGame.SafteyBoundsText.Y + 220, 144, 127), new Rectangle(144, 0, 144, 127), Color.White);
-                            ScreenManager.SpriteBatch.Draw(tutorial[1], new Rectangle(MyGame.SafteyBoundsText.X + 338, MyGame.SafteyBoundsText.Y + 220, 144, 127), new Rectangle(288, 0, 144, 127), Color.White);
+                            ScreenManager.SpriteBatch.Draw(tutorial[1], new Rectangle(MyGame.SafetyBoundsText.X + 30, MyGame.SafetyBoundsText.Y + 220, 144, 127), new Rectangle(0, 0, 144, 127), Color.White);
+                            ScreenManager.SpriteBatch.Draw(tutorial[1], new Rectangle(MyGame.SafetyBoundsText.X + 184, MyGame.SafetyBoundsText.Y + 220, 144, 127), new Rectangle(144, 0, 144, 127), Color.White);
+                            ScreenManager.SpriteBatch.Draw(tutorial[1], new Rectangle(MyGame.SafetyBoundsText.X + 338, MyGame.SafetyBoundsText.Y + 220, 144, 127), new Rectangle(288, 0, 144, 127), Color.White);
                             break;
                         case 3:
 
-                            ScreenManager.SpriteBatch.Draw(tutorial[2], new Rectangle(MyGame.SafteyBoundsText.X + 60, MyGame.SafteyBoundsText.Y + 185, 144, 127), new Rectangle(0, 0, 144, 127), Color.White);
-                            ScreenManager.SpriteBatch.Draw(tutorial[2], new Rectangle(MyGame.SafteyBoundsText.X + 214, MyGame.SafteyBoundsText.Y + 185, 144, 127), new Rectangle(144, 0, 144, 127), Color.White);
-                            ScreenManager.SpriteBatch.Draw(tutorial[2], new Rectangle(MyGame.SafteyBoundsText.X + 368, MyGame.SafteyBoundsText.Y + 185, 144, 127), new Rectangle(288, 0, 144, 127), Color.White);
+                            ScreenManager.SpriteBatch.Draw(tutorial[2], new Rectangle(MyGame.SafetyBoundsText.X + 60, MyGame.SafetyBoundsText.Y + 185, 144, 127), new Rectangle(0, 0, 144, 127), Color.White);
+                            ScreenManager.SpriteBatch.Draw(tutorial[2], new Rectangle(MyGame.SafetyBoundsText.X + 214, MyGame.SafetyBoundsText.Y + 185, 144, 127), new Rectangle(144, 0, 144, 127), Color.White);
+                            ScreenManager.SpriteBatch.Draw(tutorial[2], new Rectangle(MyGame.SafetyBoundsText.X + 368, MyGame.SafetyBoundsText.Y + 185, 144, 127), new Rectangle(288, 0, 144, 127), Color.White);
                             break;
                         case 4:
 
-                            ScreenManager.SpriteBatch.Draw(tutorial[3], new Rectangle(MyGame.SafteyBoundsText.X - 10, MyGame.SafteyBoundsText.Y + 180, 144, 127), new Rectangle(0, 0, 144, 127), Color.White);
-                            ScreenManager.SpriteBatch.Draw(tutorial[3], new Rectangle(MyGame.SafteyBoundsText.X + 144, MyGame.SafteyBoundsText.Y + 180, 144, 127), new Rectangle(144, 0, 144, 127), Color.White);
-                            ScreenManager.SpriteBatch.Draw(tutorial[3], new Rectangle(MyGame.SafteyBoundsText.X - 10, MyGame.SafteyBoundsText.Y + 330, 144, 127), new Rectangle(288, 0, 144, 127), Color.White);
+                            ScreenManager.SpriteBatch.Draw(tutorial[3], new Rectangle(MyGame.SafetyBoundsText.X - 10, MyGame.SafetyBoundsText.Y + 180, 144, 127), new Rectangle(0, 0, 144, 127), Color.White);
+                            ScreenManager.SpriteBatch.Draw(tutorial[3], new Rectangle(MyGame.SafetyBoundsText.X + 144, MyGame.SafetyBoundsText.Y + 180, 144, 127), new Rectangle(144, 0, 144, 127), Color.White);
+                            ScreenManager.SpriteBatch.Draw(tutorial[3], new Rectangle(MyGame.SafetyBoundsText.X - 10, MyGame.SafetyBoundsText.Y + 330, 144, 127), new Rectangle(288, 0, 144, 127), Color.White);
                             break;
                         case 5:
-                            ScreenManager.SpriteBatch.Draw(tutorial[4], new Rectangle(MyGame.SafteyBoundsText.X - 30, MyGame.SafteyBoundsText.Y + 175, 144, 127), new Rectangle(0, 0, 144, 127), Color.White);
-                            ScreenManager.SpriteBatch.Draw(tutorial[4], new Rectangle(MyGame.SafteyBoundsText.X + 114, MyGame.SafteyBoundsText.Y + 175, 144, 127), new Rectangle(144, 0, 144, 127), Color.White);
-                            ScreenManager.SpriteBatch.Draw(tutorial[4], new Rectangle(MyGame.SafteyBoundsText.X + 258, MyGame.SafteyBoundsText.Y + 175, 144, 127), new Rectangle(288, 0, 144, 127), Color.White);
-                            ScreenManager.SpriteBatch.Draw(tutorial[4], new Rectangle(MyGame.SafteyBoundsText.X + 402, MyGame.SafteyBoundsText.Y + 175, 144, 127), new Rectangle(432, 0, 144, 127), Color.White);
-                            ScreenManager.SpriteBatch.Draw(tutorial[4], new Rectangle(MyGame.SafteyBoundsText.X + 288, MyGame.SafteyBoundsText.Y + 290, 144, 127), new Rectangle(576, 0, 144, 127), Color.White);
-                            ScreenManager.SpriteBatch.Draw(tutorial[4], new Rectangle(MyGame.SafteyBoundsText.X + 432, MyGame.SafteyBoundsText.Y + 290, 144, 127), new Rectangle(720, 0, 144, 127), Color.White);
+                            ScreenManager.SpriteBatch.Draw(tutorial[4], new Rectangle(MyGame.SafetyBoundsText.X - 30, MyGame.SafetyBoundsText.Y + 175, 144, 127), new Rectangle(0, 0, 144, 127), Color.White);
+                            ScreenManager.SpriteBatch.Draw(tutorial[4], new Rectangle(MyGame.SafetyBoundsText.X + 114, MyGame.SafetyBoundsText.Y + 175, 144, 127), new Rectangle(144, 0, 144, 127), Color.White);
+                            ScreenManager.SpriteBatch.Draw(tutorial[4], new Rectangle(MyGame.SafetyBoundsText.X + 258, MyGame.SafetyBoundsText.Y + 175, 144, 127), new Rectangle(288, 0, 144, 127), Color.White);
+                            ScreenManager.SpriteBatch.Draw(tutorial[4], new Rectangle(MyGame.SafetyBoundsText.X + 402, MyGame.SafetyBoundsText.Y + 175, 144, 127), new Rectangle(432, 0, 144, 127), Color.White);
+                            ScreenManager.SpriteBatch.Draw(tutorial[4], new Rectangle(MyGame.SafetyBoundsText.X + 288, MyGame.SafetyBoundsText.Y + 290, 144, 127), new Rectangle(576, 0, 144, 127), Color.White);
+                            ScreenManager.SpriteBatch.Draw(tutorial[4], new Rectangle(MyGame.SafetyBoundsText.X + 432, MyGame.SafetyBoundsText.Y + 290, 144, 127), new Rectangle(720, 0, 144, 127), Color.White);
                             break;
                     }
                 }

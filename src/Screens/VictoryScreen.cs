@@ -113,8 +113,8 @@ namespace GladiatorsEscapade
                 new Color(TransitionAlpha, TransitionAlpha, TransitionAlpha));
             
             spriteBatch.Draw(ScreenManager.Accept, 
-                new Vector2(MyGame.SafteyBoundsText.X,
-                    MyGame.SafteyBoundsText.Y + MyGame.SafteyBoundsText.Height - ScreenManager.Back.Height),
+                new Vector2(MyGame.SafetyBoundsText.X,
+                    MyGame.SafetyBoundsText.Y + MyGame.SafetyBoundsText.Height - ScreenManager.Back.Height),
 
                         new Color(TransitionAlpha, TransitionAlpha, TransitionAlpha));
             spriteBatch.End();
