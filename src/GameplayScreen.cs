@@ -115,7 +115,7 @@ namespace GladiatorsEscapade
             theHud = new HUD();
             theHud.LoadContent(ref content);
  
-            HighScoreTable.NewHighScore1 = 0;
+            HighScoreTable.NewHighScore = 0;
 
             tutorial = new Texture2D[5];
             tutorial[0] = content.Load<Texture2D>(@"Sprites/tut01");
@@ -694,7 +694,7 @@ namespace GladiatorsEscapade
             {
                 if (Util.Wait(theGameTime, ref timeNowTrans, 1f, true) == true)
                 {
-                    HighScoreTable.NewHighScore1 = Points.GetCurrentPoints;
+                    HighScoreTable.NewHighScore = Points.GetCurrentPoints;
                     ExitScreen();
 
                     try
@@ -719,7 +719,7 @@ namespace GladiatorsEscapade
             if (Util.Wait(theGameTime, ref timeNowTrans, 1f, true) == true)
             {
                 Points.GetCurrentPoints += 50000;
-                HighScoreTable.NewHighScore1 = Points.GetCurrentPoints;
+                HighScoreTable.NewHighScore = Points.GetCurrentPoints;
                 HighScoreTable.f_SaveHighScoreTable(BackgroundScreen.Name, Points.GetCurrentPoints);
 
                 ExitScreen();

@@ -34,7 +34,7 @@ public class PlayTests : IDisposable
     {
         Levels.m_levelIndex = 1;
         DifficultyMenuBG.Difficulty = 1;
-        Points.Fix = false;
+        Points.IsCountdownOn = false;
         Points.GetCurrentPoints = 0;
         m_content.Unload();
     }
@@ -329,7 +329,7 @@ public class PlayTests : IDisposable
         Assert.Equal(2, Levels.m_levelIndex);
         Assert.Equal(m_level.GetStartPosition(), player.PlayerPosition);
 
-        Points.Fix = true;
+        Points.IsCountdownOn = true;
         Load(6);
         player = NewPlayer();
         Assert.Equal(5, m_points.MinuteHand);

@@ -31,7 +31,7 @@ namespace GladiatorsEscapade
         /// <summary>
         /// The score of the last game played.
         /// </summary>
-        public static int NewHighScore1 = 0;
+        public static int NewHighScore = 0;
 
         #endregion
 

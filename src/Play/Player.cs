@@ -181,7 +181,7 @@ namespace GladiatorsEscapade
                     MIN_HAND = 3;                  
                     break;
             }
-            if (!Points.Fix)
+            if (!Points.IsCountdownOn)
             {
                 SEC_HAND = 1;
                 MIN_HAND = 0;

@@ -116,7 +116,7 @@ m_currentColor = Color.Gold;
 
 public void UpDatePoints(ref GameTime theGameTime, ref Player thePlayer)
 {
-if(Fix)
+if(IsCountdownOn)
 checkTime(theGameTime , ref thePlayer);
 
 }
@@ -266,7 +266,7 @@ m_currentGold += END_OF_LVL_BONUS;
 return true;
 }
 
-public static bool Fix = false;
+public static bool IsCountdownOn = false;
 
 #endregion
 }

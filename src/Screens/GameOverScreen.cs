@@ -86,7 +86,7 @@ namespace GladiatorsEscapade
             float alpha = TransitionAlpha / 255f;
 
             string message = m_title;
-            string score = m_text ?? "Score: " + HighScoreTable.NewHighScore1.ToString();
+            string score = m_text ?? "Score: " + HighScoreTable.NewHighScore.ToString();
 
             Vector2 messageCenter = ScreenManager.Font.MeasureString(message) / 2f;
             Vector2 scoreCenter = ScreenManager.HUDSmall.MeasureString(score) / 2f;

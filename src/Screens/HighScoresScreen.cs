@@ -46,9 +46,9 @@ namespace GladiatorsEscapade
             HighScoreTable.f_LoadHighScoreTable();
             m_scores = HighScoreTable.Scores;
 
-            if (HighScoreTable.NewHighScore1 > 0)
+            if (HighScoreTable.NewHighScore > 0)
                 m_newScorePlace = Array.FindIndex(m_scores,
-                    record => record.m_Score == HighScoreTable.NewHighScore1);
+                    record => record.m_Score == HighScoreTable.NewHighScore);
         }
         #endregion
 

@@ -106,7 +106,7 @@ namespace GladiatorsEscapade
             theHud = new HUD();
             theHud.LoadContent(ref content);
 
-            HighScoreTable.NewHighScore1 = 0;
+            HighScoreTable.NewHighScore = 0;
 
             tutorial = new Texture2D[5];
             tutorial[0] = content.Load<Texture2D>("Sprites/tut01");
