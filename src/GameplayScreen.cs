@@ -165,7 +165,7 @@ namespace GladiatorsEscapade
         /// </Summary>
         public override void UnloadContent()
         {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < InputState.MaxInputs; i++)
             {
                 // Stop the controller from vibration.
                 GamePad.SetVibration((PlayerIndex)i, 0.0f, 0.0f);
@@ -490,7 +490,7 @@ namespace GladiatorsEscapade
                         Vector2 center = gameFont.MeasureString("PRESS A!") / 2f;
                         spriteBatch.DrawString(gameFont, "PRESS A!",
                             new Vector2(MyGame.SafetyBoundsBG.Center.X, MyGame.SafetyBoundsBG.Center.Y + 200) - center,
-                            Color.White, 0, new Vector2(0,0),scale, SpriteEffects.None, 0);
+                            Color.White, 0, Vector2.Zero,scale, SpriteEffects.None, 0);
                     }
                 }
 
@@ -672,7 +672,7 @@ namespace GladiatorsEscapade
             #region if loading occuring
             if (this.IsActive == false)
             {
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < InputState.MaxInputs; i++)
                 {
                     // Stop the controller from vibration.
                     GamePad.SetVibration((PlayerIndex)i, 0.0f, 0.0f);

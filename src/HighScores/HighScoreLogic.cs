@@ -51,9 +51,7 @@ FileStream stream = File.Open(filepath , FileMode.Open , FileAccess.Read);
 try
 {
 XmlSerializer serializer = new XmlSerializer(typeof(PlayerData));
-PlayerData data = (PlayerData)serializer.Deserialize(stream);
-
-return data;
+return (PlayerData)serializer.Deserialize(stream);
 }
 finally
 {

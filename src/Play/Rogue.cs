@@ -128,7 +128,7 @@ namespace GladiatorsEscapade
 
         public void DrawRogue(ref GameTime theGameTime, ref SpriteBatch spriteBatch)
         {
-            this.theRogue.Draw(spriteBatch, (int)MyGame.SafetyBoundsBG.X + 14, (int)MyGame.SafetyBoundsBG.Y + 190);
+            this.theRogue.Draw(spriteBatch, MyGame.SafetyBoundsBG.X + 14, MyGame.SafetyBoundsBG.Y + 190);
         }
         private void PlaceStart(ref Player thePlayer)
         {
@@ -173,8 +173,7 @@ namespace GladiatorsEscapade
                 if (thePlayer.SwordHits > 0)
                 {
                     thePlayer.SwordHits = (thePlayer.SwordHits - 1);
-                    int theScore = (KILL_4_MORE_GOLD * thePoints.MinuteHand);
-                    Points.GetCurrentPoints += theScore * MULTIPLIER;
+                    Points.GetCurrentPoints += KILL_4_MORE_GOLD * thePoints.MinuteHand * MULTIPLIER;
 
                 }
                 if (this.m_hurtInstance == null || this.m_hurtInstance.State == SoundState.Stopped)

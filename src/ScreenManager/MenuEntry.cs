@@ -70,8 +70,6 @@ public virtual void Draw(MenuScreen screen , Vector2 position, bool isSelected, 
 {
 Color color              = isSelected ? Color.Gold : Color.Red;
 
-double time             = gameTime.TotalGameTime.TotalSeconds;
-
 // Modify the alpha to fade text out during transitions.
 color = new Color(color.R, color.G, color.B, screen.TransitionAlpha);
 

@@ -88,7 +88,7 @@ namespace GladiatorsEscapade
             {
             }
 
-            System.Threading.Thread.Sleep(2000);
+            Thread.Sleep(2000);
             ScreenManager.Game.ResetElapsedTime();
         }
 

@@ -88,7 +88,7 @@ namespace GladiatorsEscapade
         bool HandlePlayerInput(InputState input, PlayerIndex playerIndex)
         {
 
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < InputState.MaxInputs; i++)
             {
                 if (input.IsNewButtonPress(Buttons.A, playerIndex, out playerIndex))
                 {

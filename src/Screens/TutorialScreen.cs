@@ -144,7 +144,7 @@ namespace GladiatorsEscapade
         /// </summary>
         public override void UnloadContent()
         {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < InputState.MaxInputs; i++)
             {
                 GamePad.SetVibration((PlayerIndex)i, (0.0f), (0.0f));
             }
@@ -251,7 +251,7 @@ namespace GladiatorsEscapade
         }
         #endregion
 
-        #region Input Handling Modernised
+        #region Input Handling
 
         /// <summary>
         /// Handles user input. dont worry about the Controls Screen, that is 1 level higher
@@ -262,7 +262,7 @@ namespace GladiatorsEscapade
                 throw new ArgumentNullException("input");
 
             // here i do a procedural call to another method.
-            HandlePlayerInput((InputState)input, (PlayerIndex)ControllingPlayer);
+            HandlePlayerInput(input, (PlayerIndex)ControllingPlayer);
         }
 
         /// <summary>
@@ -277,10 +277,10 @@ namespace GladiatorsEscapade
             bool gamePadDisconnected = !gamepadState.IsConnected && input.GamePadWasConnected[(int)playerIndex];
 
             // The game can either be paused or the controller has been disconnected! Then activate
-            if (input.IsPauseGame((PlayerIndex?)playerIndex) || gamePadDisconnected)
+            if (input.IsPauseGame(playerIndex) || gamePadDisconnected)
             {
                 // Enter a new screen when pausing the game
-                ScreenManager.AddScreen(new PauseMenuScreen(ScreenManager), (PlayerIndex?)playerIndex);
+                ScreenManager.AddScreen(new PauseMenuScreen(ScreenManager), playerIndex);
                 return false;
             }
 
@@ -366,7 +366,7 @@ namespace GladiatorsEscapade
                         //PRESS BUTTON
                         Vector2 textOrigin = gameFont.MeasureString("PRESS A!") / 2;
                         ScreenManager.SpriteBatch.DrawString(gameFont, "PRESS A!", new Vector2(MyGame.SafetyBoundsBG.Center.X, MyGame.SafetyBoundsBG.Center.Y + 200) - textOrigin, Color.White,
-                            0, new Vector2(0,0), scale, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
+                            0, Vector2.Zero, scale, SpriteEffects.None, 0);
 
                     }
                 }
@@ -417,7 +417,7 @@ namespace GladiatorsEscapade
             // Stop any vibration while the screen is not active
             if (IsActive == false)
             {
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < InputState.MaxInputs; i++)
                 {
                     GamePad.SetVibration((PlayerIndex)i, (0.0f), (0.0f));
                 }

@@ -87,7 +87,7 @@ namespace GladiatorsEscapade
         /// </Summary>
         bool HandlePlayerInput(InputState input, PlayerIndex playerIndex)
         {
-            for(int entry = 0; entry < 4; entry++)
+            for(int entry = 0; entry < InputState.MaxInputs; entry++)
             {
                 if (input.IsNewButtonPress(Buttons.A, (PlayerIndex)entry, out playerIndex))
                 {
